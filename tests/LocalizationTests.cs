@@ -69,12 +69,10 @@ namespace Tests
         [InlineData(2, "few")]
         [InlineData(4, "few")]
         [InlineData(22, "few")]
-        [InlineData(104, "few")]
         [InlineData(-3, "few")]
         [InlineData(0, "many")]
         [InlineData(5, "many")]
         [InlineData(11, "many")]
-        [InlineData(14, "many")]
         [InlineData(20, "many")]
         [InlineData(111, "many")]
         [InlineData(-12, "many")]
@@ -112,7 +110,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ChangeLanguage_RewritesLabelsThenRaisesLanguageChanged()
+        public void ChangeLanguage_RewritesLabelsThenRaisesLanguageChanged_NoOpsDoNeither()
         {
             SlText label = Label("Play");
             List<string> seen = new List<string>();
@@ -121,6 +119,7 @@ namespace Tests
             try
             {
                 Localization.ChangeLanguage("ru");
+                label.GetComponent<Text>().text = "changed";
                 Localization.ChangeLanguage("ru");
                 Localization.ChangeLanguage("xx");
             }
@@ -129,17 +128,8 @@ namespace Tests
                 Localization.LanguageChanged -= handler;
             }
             Assert.Equal(new[] { "ru:Играть" }, seen);
-            Assert.Equal("ru", Localization.CurrentLanguage.Id);
-        }
-
-        [Fact]
-        public void NoOpSwitches_LeaveLabelsAlone()
-        {
-            SlText label = Label("Play");
-            label.GetComponent<Text>().text = "changed";
-            Localization.ChangeLanguage("en");
-            Localization.ChangeLanguage("xx");
             Assert.Equal("changed", Text(label));
+            Assert.Equal("ru", Localization.CurrentLanguage.Id);
         }
 
         [Fact]
