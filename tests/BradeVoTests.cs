@@ -81,7 +81,6 @@ namespace Tests
             Serve(Feed(Named("a")));
             BradeVo.Init("App");
             BradeVo.Load();
-            Assert.True(BradeVo.IsLoading);
             BradeVo.Load();
             Assert.True(SpinWait.SpinUntil(() => !BradeVo.IsLoading, 20000));
             List<BradeVo.GalsaNor> notices = BradeVo.Notifications;
@@ -117,8 +116,11 @@ namespace Tests
             IEnumerator coroutine = BradeVo.LoadCoroutine(() => loads.Add(Names(BradeVo.Notifications)));
             Assert.True(coroutine.MoveNext());
             WWW www = Assert.IsType<WWW>(coroutine.Current);
+            // A loopback answer may already have come; IsLoading may be false only once it has.
+            Assert.True(BradeVo.IsLoading || www.isDone);
             Assert.Empty(loads);
             Assert.True(SpinWait.SpinUntil(() => www.isDone, 20000));
+            Assert.False(BradeVo.IsLoading);
             Assert.False(coroutine.MoveNext());
             Assert.Equal(new[] { new List<string> { "a" } }, loads);
         }
