@@ -93,8 +93,8 @@ public static class BradeVo
 
     /// <summary>
     /// Parses the response lazily, once per download, on the first read after it finishes. Until
-    /// then this returns the previous list. If parsing fails, the exception is logged and the
-    /// previous list is kept.
+    /// then this returns the previous list. If the download fails, the previous list is kept; if
+    /// parsing fails, the exception is logged and the previous list is kept.
     /// </summary>
     public static List<GalsaNor> Notifications
     {
@@ -109,6 +109,10 @@ public static class BradeVo
                 return _notifications;
             }
             _wasParsed = true;
+            if (!String.IsNullOrEmpty(_www.error))
+            {
+                return _notifications;
+            }
             try
             {
                 _notifications = Parse(_www.text);

@@ -171,13 +171,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ParseFailure_IsLoggedAndKeepsThePreviousList()
+        public void FailedDownloadOrParse_KeepsThePreviousList()
         {
             Serve(Feed(Named("a")));
             List<BradeVo.GalsaNor> before = Download("App");
             Serve(Feed(Named("b", "name", "again")));
             string log = Scene.Log(() => Assert.Same(before, Download("App")));
             Assert.Contains("ArgumentException", log);
+            File.Delete(Path.Combine(_server.Folder, "Notifications.txt"));
+            Assert.Same(before, Download("App"));
         }
     }
 }

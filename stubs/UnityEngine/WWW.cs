@@ -28,6 +28,21 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// The failure's message; null before the answer or on success.
+        /// </summary>
+        public string error
+        {
+            get
+            {
+                if (!_download.IsCompleted || _download.Status == TaskStatus.RanToCompletion)
+                {
+                    return null;
+                }
+                return _download.IsFaulted ? _download.Exception.InnerException.Message : "The download was canceled.";
+            }
+        }
+
+        /// <summary>
         /// The body; empty on a failure or before the answer.
         /// </summary>
         public string text
