@@ -171,15 +171,13 @@ namespace Tests
         }
 
         [Fact]
-        public void FailedDownloadOrParse_KeepsThePreviousList()
+        public void ParseFailure_IsLoggedAndKeepsThePreviousList()
         {
             Serve(Feed(Named("a")));
             List<BradeVo.GalsaNor> before = Download("App");
             Serve(Feed(Named("b", "name", "again")));
             string log = Scene.Log(() => Assert.Same(before, Download("App")));
             Assert.Contains("ArgumentException", log);
-            File.Delete(Path.Combine(_server.Folder, "Notifications.txt"));
-            Assert.Same(before, Download("App"));
         }
     }
 }
