@@ -190,13 +190,12 @@ public static class BradeVo
         int iDic = -1;
         for (int i = 0; i < text.Length; i++)
         {
-            int e = 0;
             i = text.IndexOf("{", i, StringComparison.Ordinal);
             if (i < 0)
             {
                 break;
             }
-            e = text.IndexOf("}", i + 1, StringComparison.Ordinal);
+            int e = text.IndexOf("}", i + 1, StringComparison.Ordinal);
             if (e < 0)
             {
                 break;
@@ -206,13 +205,12 @@ public static class BradeVo
             string key = string.Empty;
             for (int j = i; j < e; j++)
             {
-                int end = 0;
                 j = text.IndexOf("\"", j, StringComparison.Ordinal);
                 if (j < 0 || j >= e)
                 {
                     break;
                 }
-                end = text.IndexOf("\"", j + 1, StringComparison.Ordinal);
+                int end = text.IndexOf("\"", j + 1, StringComparison.Ordinal);
                 if (end < 0)
                 {
                     break;
